@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using log4net;
 using BusinessSystemControlsLibrary.Implementation;
 using Privevex.Noah.BusinessAPI;
-using BusinessSystemExternalControlsLibrary.DataModel;
-using BusinessSystemExternalControlsLibrary.Ognl;
 
 namespace BusinessSystemControlsLibrary
 {

@@ -2,14 +2,9 @@ using BusinessSystemControlsLibrary.Implementation;
 using BusinessSystemControlsLibrary.ViewModel;
 using BusinessSystemExternalControlsLibrary;
 using BusinessSystemExternalControlsLibrary.Controls;
-using BusinessSystemExternalControlsLibrary.DataModel;
-using BusinessSystemExternalControlsLibrary.Ognl;
 using Privevex.Noah;
 using Privevex.Noah.BusinessAPI;
-using Privevex.Noah.DataAccessLayer;
-using Privevex.Noah.PatientSummaryDC;
 using log4net;
-using Prompt.Noah.Model;
 using System.Windows;
 using System.Windows.Forms;
 

@@ -7,8 +7,6 @@ using BusinessSystemControlsLibrary.ViewModel;
 using BusinessSystemExternalControlsLibrary;
 using BusinessSystemExternalControlsLibrary.Controls;
 using Privevex.Noah.BusinessAPI;
-using BusinessSystemExternalControlsLibrary.Ognl;
-using Privevex.Noah.DataAccessLayer;
 using log4net;
 
 namespace BusinessSystemControlsLibrary.Controls

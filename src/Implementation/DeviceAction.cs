@@ -1,4 +1,4 @@
-using Himsa.Noah.BusinessAPI;
+using Privevex.Noah.BusinessAPI;
 
 namespace BusinessSystemControlsLibrary.Implementation
 {

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using BusinessSystemExternalControlsLibrary;
 using BusinessSystemExternalControlsLibrary.Implementation;
 
-using Himsa.Noah.BusinessAPI;
+using Privevex.Noah.BusinessAPI;
 
 namespace BusinessSystemControlsLibrary.ViewModel
 {

@@ -5,7 +5,6 @@ using BusinessSystemExternalControlsLibrary;
 using BusinessSystemExternalControlsLibrary.Implementation;
 using BusinessSystemExternalControlsLibrary.Model;
 using CommonControlsLibrary.Model;
-using Privevex.Noah.Common;
 using log4net;
 
 namespace BusinessSystemControlsLibrary.ViewModel

@@ -5,8 +5,8 @@ using System.Windows;
 
 using log4net;
 
-using Himsa.Noah.BusinessAPI;
-using Action = Himsa.Noah.BusinessAPI.Action;
+using Privevex.Noah.BusinessAPI;
+using Action = Privevex.Noah.BusinessAPI.Action;
 
 using CommonControlsLibrary.Model;
 using CommonControlsLibrary.Implementation;
@@ -170,7 +170,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
             }
             catch (Exception exception)
             {
-                log4net.LogHelper.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.InitDevices(): " + exception);
+                Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.InitDevices(): " + exception);
             }
         }
 
@@ -209,7 +209,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
             }
             catch (Exception exception)
             {
-                log4net.LogHelper.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnCopyToClipboardCommand(): " + exception);
+                Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnCopyToClipboardCommand(): " + exception);
             }
         }
 
@@ -223,7 +223,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
             }
             catch (Exception exception)
             {
-                log4net.LogHelper.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnCollapsedAction(): " + exception);
+                Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnCollapsedAction(): " + exception);
             }
         }
 
@@ -235,7 +235,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
             }
             catch (Exception exception)
             {
-                log4net.LogHelper.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnExpandedAction(): " + exception);
+                Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.OnExpandedAction(): " + exception);
             }
         }
         
@@ -285,7 +285,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 }
                 catch (Exception exception)
                 {
-                    log4net.LogHelper.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.GetDeviceAction(): " + exception);
+                    Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.DevicesControlViewModel.GetDeviceAction(): " + exception);
                     
                     return null;
                 }

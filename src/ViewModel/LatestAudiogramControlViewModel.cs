@@ -11,7 +11,6 @@ using AudiogramChartControl;
 using BusinessSystemControlsLibrary.Implementation;
 using BusinessSystemExternalControlsLibrary;
 using BusinessSystemExternalControlsLibrary.Controls;
-using BusinessSystemExternalControlsLibrary.Ognl;
 using Privevex.Noah.BusinessAPI;
 using Privevex.Noah.Exceptions;
 using log4net;
@@ -19,6 +18,10 @@ using Microsoft.Win32;
 
 namespace BusinessSystemControlsLibrary.ViewModel
 {
+    /// <summary>
+    /// Tells that the country code, and so the chart's region, has changed.
+    /// </summary>
+    public delegate void NoahRegionChanged(object sender);
 
     /// <summary>
     /// View model for the latest audiogram panel: it exposes the chart's copy, save and launch
