@@ -9,7 +9,7 @@ namespace BusinessSystemControlsLibrary
     public partial class AboutNoahWindow
     {
         /// <summary>
-        /// Loads an empty dialog defined in XAML.
+        /// Shows the licence lines of the AboutNoahWindowViewModel handed in as DataContext.
         /// </summary>
         public AboutNoahWindow()
         {

@@ -20,8 +20,8 @@ namespace BusinessSystemControlsLibrary
         /// </summary>
         public AdminEmailWindow()
         {
-            // The window's XAML holds only an empty grid, so this loads an empty dialog with no
-            // data or handlers attached.
+            // The AdminEmailWindowViewModel handed in as DataContext saves the address; Cancel
+            // closes the dialog without saving.
             InitializeComponent();
         }
     }

@@ -17,11 +17,29 @@ namespace BusinessSystemControlsLibrary.Controls
     public partial class MenuBarControl : UserControl
     {
         /// <summary>
-        /// Menu bar with an empty layout; the constructor only loads the XAML.
+        /// Menu bar whose items bind the MenuBarControlViewModel handed in as DataContext.
         /// </summary>
         public MenuBarControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Reloads the installed modules when File opens: an Open item with no modules has no
+        /// submenu of its own to open. The list is refilled in place, so the items are refreshed.
+        /// </summary>
+        private void FileMenuItem_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            if (e.OriginalSource != sender)
+                return;
+
+            ((MenuBarControlViewModel)DataContext).FileOpenSubmenuOpenedAction(null);
+            openMenuItem.Items.Refresh();
+        }
+
+        private void LanguageMenuItem_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            ((MenuBarControlViewModel)DataContext).LanguageSubmenuOpenedAction(null);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for CommonControlsLibrary's ViewProperties: the row heights of the host's panels,
 // shared by their view models; a host binds its grid rows to them, so each change is announced.
+// Each starts at the 35 pixels of a collapsed panel, as the panels' expanders start collapsed.
 using System.ComponentModel;
 using System.Windows;
 
@@ -7,9 +8,9 @@ namespace CommonControlsLibrary.Model
 {
     public class ViewProperties : INotifyPropertyChanged
     {
-        private GridLength _commentBoxControlHeight = new GridLength(0.5, GridUnitType.Star);
-        private GridLength _contactInfoControlHeight = new GridLength(1, GridUnitType.Star);
-        private GridLength _devicesControlHeight = new GridLength(1, GridUnitType.Star);
+        private GridLength _commentBoxControlHeight = new GridLength(35);
+        private GridLength _contactInfoControlHeight = new GridLength(35);
+        private GridLength _devicesControlHeight = new GridLength(35);
 
         public event PropertyChangedEventHandler PropertyChanged;
 
