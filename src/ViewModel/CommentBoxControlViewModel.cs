@@ -49,9 +49,6 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 if (_comments != value)
                 {
                     _comments = value;
-                    // If LoadComments sets the same text that is already held, this block is
-                    // skipped and the first-load flag stays set, so the user's next edit is not
-                    // marked unsaved.
                     if (!_isLoadedFirstTime)
                     {
                         this.IsDataUnSaved = true;
@@ -200,6 +197,8 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 {
                     Comments = string.Empty;
                 }
+                // Cleared here too, for a load that finds the text already held.
+                _isLoadedFirstTime = false;
             }
             catch (Exception ex)
             {
