@@ -392,13 +392,12 @@ namespace BusinessSystemControlsLibrary.ViewModel
                     msg = PRIVEVEX.Noah.CommonUtil.Text.Get("ConfigWizardRes:noahServerTestOK");
                 }
 
-                // IsProcessing is not cleared on the exception path, so after an exception it
-                // stays true.
                 this.IsProcessing = false;
                 CustomMessageBox.Show(msg, caption, MessageBoxButton.OK, MessageBoxImage.Information);
             }
             catch (Exception)
             {
+                this.IsProcessing = false;
                 int workstationNoahServerTestFailed_ID = 0;
                 string workstationNoahServerTestFailed_Message = string.Empty;
                 string workstationNoahServerTestFailed_Symptoms = string.Empty;
