@@ -26,7 +26,7 @@ namespace BusinessSystemControlsLibrary.Controls
 
         /// <summary>
         /// Reloads the installed modules when File opens: an Open item with no modules has no
-        /// submenu of its own to open. The list is refilled in place, so the items are refreshed.
+        /// submenu of its own to open.
         /// </summary>
         private void FileMenuItem_SubmenuOpened(object sender, RoutedEventArgs e)
         {
@@ -34,7 +34,6 @@ namespace BusinessSystemControlsLibrary.Controls
                 return;
 
             ((MenuBarControlViewModel)DataContext).FileOpenSubmenuOpenedAction(null);
-            openMenuItem.Items.Refresh();
         }
 
         private void LanguageMenuItem_SubmenuOpened(object sender, RoutedEventArgs e)

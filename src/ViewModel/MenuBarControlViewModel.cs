@@ -723,17 +723,17 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 return;
             }
 
-            // The existing list instance is cleared and refilled, so the InstalledModules setter
-            // is not invoked and no "InstalledModules" change notification is raised. Only
-            // IsModuleListPopulated notifies.
-            InstalledModules.Clear();
+            // A new list is filled and then set, so the InstalledModules setter raises its change
+            // notification and the bound submenu shows the new entries.
+            List<Module> installedModules = new List<Module>();
             if (modules.Count != 0)
             {
                 foreach (Module module in modules)
                 {
-                    InstalledModules.Add(module);
+                    installedModules.Add(module);
                 }
             }
+            InstalledModules = installedModules;
 
             // Set even when zero modules are installed, so an empty result is cached until the
             // next module event.

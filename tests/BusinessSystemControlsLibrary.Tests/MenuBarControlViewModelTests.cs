@@ -23,11 +23,14 @@ namespace BusinessSystemControlsLibrary.Tests
             var viewModel = NewMenuBar(businessServer);
             Assert.Equal(new[] { "Audiometer" }, viewModel.InstalledModules.Select(m => m.Name));
             Assert.True(viewModel.IsModuleListPopulated);
+            var changed = new List<string>();
+            viewModel.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
 
             businessServer.InstallModule("Fitting");
             Assert.False(viewModel.IsModuleListPopulated);
             viewModel.FileOpenSubmenuOpenedAction(null);
             Assert.Equal(new[] { "Audiometer", "Fitting" }, viewModel.InstalledModules.Select(m => m.Name));
+            Assert.Contains("InstalledModules", changed);
 
             businessServer.UninstallModule(audiometer);
             Assert.False(viewModel.IsModuleListPopulated);
