@@ -325,10 +325,16 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 // Example: 2057 & 1023 = 9, and 9 + 1024 = 1033.
                 var parentLCID = (ci.LCID & 1023) + 1024;
                 currentLang = Languages.Find(x => (x.ID == parentLCID));
-                // new CultureInfo throws for an unsupported id, so an unknown id in the list makes
-                // this lookup fail.
+                // new CultureInfo throws for an unsupported id, such as the one a user-defined
+                // culture gives, or an unknown id in the list; English below is then taken.
                 if(currentLang == null)
-                    currentLang = Languages.Find(x => (new CultureInfo(x.ID).TwoLetterISOLanguageName == new CultureInfo(parentLCID).TwoLetterISOLanguageName));
+                {
+                    try
+                    {
+                        currentLang = Languages.Find(x => (new CultureInfo(x.ID).TwoLetterISOLanguageName == new CultureInfo(parentLCID).TwoLetterISOLanguageName));
+                    }
+                    catch (ArgumentException) { }
+                }
             }
             //if the current laguages is nill
             //Set then default value "ENU-English"
@@ -340,10 +346,16 @@ namespace BusinessSystemControlsLibrary.ViewModel
             //set region
             Language currentRegion = this.Regions.Find(x => (x.ID == ci.LCID));
 
-            // new RegionInfo throws for neutral cultures, so the current culture or a list entry
-            // without a region raises an exception.
+            // new RegionInfo throws for a neutral or user-defined culture, or for a list entry
+            // without a region; the default region below is then taken.
             if (currentRegion == null)
-                currentRegion = this.Regions.Find(x => ( new RegionInfo(x.ID).TwoLetterISORegionName == new RegionInfo(ci.LCID).TwoLetterISORegionName));
+            {
+                try
+                {
+                    currentRegion = this.Regions.Find(x => ( new RegionInfo(x.ID).TwoLetterISORegionName == new RegionInfo(ci.LCID).TwoLetterISORegionName));
+                }
+                catch (ArgumentException) { }
+            }
             //if the current region is nill
             //Set then default value "US-English"
             if (currentRegion == null)

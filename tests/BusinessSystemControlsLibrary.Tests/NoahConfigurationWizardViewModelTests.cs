@@ -45,6 +45,10 @@ namespace BusinessSystemControlsLibrary.Tests
             // pt-BR is its own primary language and is not offered, but 2070 is Portuguese too.
             Assert.Equal(2070, NewWizard("pt-BR").SelectedLanguage.ID);
             Assert.Equal(1033, NewWizard("ja-JP").SelectedLanguage.ID);
+            // A neutral culture has no region, so the region falls back to English (US).
+            NoahConfigurationWizardViewModel neutral = NewWizard("de");
+            Assert.Equal(1031, neutral.SelectedLanguage.ID);
+            Assert.Equal(1033, neutral.SelectedRegion.ID);
         }
 
         [Fact]
