@@ -125,15 +125,30 @@ namespace BusinessSystemControlsLibrary.ViewModel
             }
             catch (Exception ex)
             {
-                Logger.log.Debug("BusinessSystemControlsLibrary.ViewModel.CommentBoxControlViewModel.OnSaveComments()" + ex);
+                Logger.log.Error("BusinessSystemControlsLibrary.ViewModel.CommentBoxControlViewModel.OnSaveComments()" + ex);
+
+                // The user is told that the comment was not stored; the flag stays set.
+                ShowExceptionErrorMessage();
             }
+        }
+
+        /// <summary>
+        /// Show Message Box with a generic error message, when something unforeseen occurred
+        /// </summary>
+        private void ShowExceptionErrorMessage()
+        {
+            int errorCode;
+            string title, text;
+
+            PRIVEVEX.Noah.CommonUtil.Text.GetError("noah4GUIEncounteredAnException", out errorCode, out title, out text);
+            BusinessSystemExternalControlsLibrary.Controls.CustomMessageBox.Show(text, title, MessageBoxButton.OK, MessageBoxImage.Stop);
         }
         #endregion
 
         #region Public Functions
         /// <summary>
         /// Asks the user whether to keep pending edits. Answering No discards them: the flag is
-        /// cleared either way and the text is not saved.
+        /// cleared and the text is not saved. A save that fails leaves the flag set.
         /// </summary>
         public void SaveComments()
         {
@@ -150,8 +165,10 @@ namespace BusinessSystemControlsLibrary.ViewModel
                     {
                         OnSaveComments(null);
                     }
-
-                    this.IsDataUnSaved = false;
+                    else
+                    {
+                        this.IsDataUnSaved = false;
+                    }
                 }
 
             }
