@@ -26,6 +26,8 @@ namespace BusinessSystemControlsLibrary.Controls
             LatestAudiogramControlViewModel _vm = this.DataContext as LatestAudiogramControlViewModel;
             if(_vm != null)
             {
+                // Removed first, so a chart loaded again keeps a single handler.
+                _vm.RegionChangedEvent -= new NoahRegionChanged(_vm_RegionChangedEvent);
                 _vm.RegionChangedEvent += new NoahRegionChanged(_vm_RegionChangedEvent);
                 AudiogramChartControl.AudiogramChartControl control = sender as AudiogramChartControl.AudiogramChartControl;
                 control.RegionCode = _vm.CountryCode;

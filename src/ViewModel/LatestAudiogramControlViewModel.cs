@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows;
 using System.Windows.Input;
@@ -46,6 +47,9 @@ namespace BusinessSystemControlsLibrary.ViewModel
         private bool isFirstTime = true;
         private bool isReadyToLanuch;
         private bool _isContextMenuOpen;
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Raised from the CountryCode setter before PropertyChanged, so listeners see the new
@@ -259,10 +263,20 @@ namespace BusinessSystemControlsLibrary.ViewModel
                     encoder.Frames.Add(BitmapFrame.Create(renderTargetBitmap));
                     encoder.Save(stream);
 
-                    Bitmap bitmap = new Bitmap(stream);
-
-                    BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-                    System.Windows.Clipboard.SetImage(bs);
+                    using (Bitmap bitmap = new Bitmap(stream))
+                    {
+                        // The bitmap source copies the pixels, so the GDI handle is deleted at once.
+                        IntPtr hBitmap = bitmap.GetHbitmap();
+                        try
+                        {
+                            BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+                            System.Windows.Clipboard.SetImage(bs);
+                        }
+                        finally
+                        {
+                            DeleteObject(hBitmap);
+                        }
+                    }
                 }
 
                 // Shows the "copied" notice for five seconds; each copy starts its own timer,
@@ -358,6 +372,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
         /// Guards against double launches: only the first click within a two-second window launches
         /// the module.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void OnLaunchModuleWithActionClick(object obj)
         {
             try
@@ -400,8 +415,10 @@ namespace BusinessSystemControlsLibrary.ViewModel
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread, not the UI thread.
+        /// Runs on a thread-pool thread, not the UI thread; it is synchronized with the click so
+        /// that the timer cannot be replaced between the check and the stop.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void Clock_Elapsed(object sender, ElapsedEventArgs e)
         {
             try
