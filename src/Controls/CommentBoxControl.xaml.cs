@@ -42,12 +42,12 @@ namespace BusinessSystemControlsLibrary.Controls
                 // Collapsing here resizes the row to the fixed collapsed height through
                 // OnCollapsedAction.
                 exp.IsExpanded = false;
-                ((CommentBoxControlViewModel)((System.Windows.Controls.Expander)e.Source).DataContext).OnCollapsedAction(sender);
+                ((CommentBoxControlViewModel)exp.DataContext).OnCollapsedAction(sender);
             }
             else
             {
                 exp.IsExpanded = true;
-                ((CommentBoxControlViewModel)((System.Windows.Controls.Expander)e.Source).DataContext).OnExpandedAction(sender);
+                ((CommentBoxControlViewModel)exp.DataContext).OnExpandedAction(sender);
             }           
         }
     }

@@ -43,12 +43,12 @@ namespace BusinessSystemControlsLibrary.Controls
             if (expander.IsExpanded)
             {
                 expander.IsExpanded = false;
-                ((ContactInfoControlViewModel)((Expander)e.Source).DataContext).OnCollapsedAction(sender);
+                ((ContactInfoControlViewModel)expander.DataContext).OnCollapsedAction(sender);
             }
             else
             {
                 expander.IsExpanded = true;
-                ((ContactInfoControlViewModel)((Expander)e.Source).DataContext).OnExpandedAction(sender);
+                ((ContactInfoControlViewModel)expander.DataContext).OnExpandedAction(sender);
             }
         }
 

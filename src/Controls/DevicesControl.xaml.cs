@@ -42,12 +42,12 @@ namespace BusinessSystemControlsLibrary.Controls
             if (expander.IsExpanded)
             {
                 expander.IsExpanded = false;
-                ((DevicesControlViewModel)((Expander)e.Source).DataContext).OnCollapsedAction(sender);
+                ((DevicesControlViewModel)expander.DataContext).OnCollapsedAction(sender);
             }
             else
             {
                 expander.IsExpanded = true;
-                ((DevicesControlViewModel)((Expander)e.Source).DataContext).OnExpandedAction(sender);
+                ((DevicesControlViewModel)expander.DataContext).OnExpandedAction(sender);
             }
         }
 
