@@ -21,7 +21,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
     public class ContactInfoControlViewModel : ViewModelBase
     {
         //Commands
-        ICommand _toClipboardlButtonCommand = null;
+        ICommand _toClipboardCommand = null;
 
         #region Commands     
         public ICommand EditPatientCommand { get; set; }
@@ -30,10 +30,10 @@ namespace BusinessSystemControlsLibrary.ViewModel
         {
             get
             {
-                if (_toClipboardlButtonCommand == null)
-                    _toClipboardlButtonCommand = new DelegateCommand<object>(this.OnToClipboardCommand);
+                if (_toClipboardCommand == null)
+                    _toClipboardCommand = new DelegateCommand<object>(this.OnToClipboardCommand);
 
-                return _toClipboardlButtonCommand;
+                return _toClipboardCommand;
             }
         }
         #endregion
@@ -148,7 +148,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
             if (IgnoreProperty(propName))
                 return null;
 
-            Type type = ((object)src).GetType();
+            Type type = src.GetType();
 
             if (type == null)
                 return null;
