@@ -45,7 +45,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
         private int _countryCode;
         private Timer Clock;
         private bool isFirstTime = true;
-        private bool isReadyToLanuch;
+        private bool isReadyToLaunch;
         private bool _isContextMenuOpen;
 
         [DllImport("gdi32.dll")]
@@ -381,7 +381,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 // next click may launch again.
                 if (isFirstTime)
                 {
-                    isReadyToLanuch = true;
+                    isReadyToLaunch = true;
                     isFirstTime = false;
                 }
                 // Each click replaces the timer, so the two-second window restarts from the latest
@@ -391,7 +391,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 Clock.Start();
                 Clock.Elapsed += new ElapsedEventHandler(Clock_Elapsed);
 
-                if (isReadyToLanuch)
+                if (isReadyToLaunch)
                 {
                     var latestAudioAction = LatestAudiogramAction;
                     if (latestAudioAction != null && latestAudioAction.Module != null)
@@ -400,7 +400,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
                         Module audiometerModule = latestAudioAction.Module;
                         audiometerModule.LaunchWithAction(latestAudioAction);
                     }
-                    isReadyToLanuch = false;
+                    isReadyToLaunch = false;
                 }
 
             }
