@@ -133,7 +133,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
 
         #endregion
 
-        #region Contructor
+        #region Constructor
 
         public DevicesControlViewModel(ViewProperties viewProperties)
         {
@@ -246,7 +246,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
         /// <returns></returns>
         private DeviceAction GetDeviceAction(Action action, int  serialStartIndex, int serialEndIndex)
         {
-            var deviceAction = null as DeviceAction;
+            DeviceAction deviceAction = null;
 
             if (null == action)
             {
