@@ -1040,9 +1040,9 @@ namespace BusinessSystemControlsLibrary.ViewModel
                 {
                     // All items are unchecked before one is checked, so at most one language shows
                     // as selected after a match.
-                    foreach (Language lang2 in Languages)
+                    foreach (Language lang in Languages)
                     {
-                        lang2.IsChecked = false;
+                        lang.IsChecked = false;
                     }
 
                     language.IsChecked = true;
