@@ -7,7 +7,7 @@ using AudiogramChartControl;
 namespace BusinessSystemControlsLibrary.Controls
 {
 	/// <summary>
-	/// Interaction logic for LatestAudiogram.xaml
+	/// Interaction logic for LatestAudiogramControl.xaml
 	/// </summary>
 	public partial class LatestAudiogramControl : UserControl
 	{
