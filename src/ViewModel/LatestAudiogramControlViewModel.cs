@@ -405,7 +405,7 @@ namespace BusinessSystemControlsLibrary.ViewModel
 
             }
 
-            catch (Noah_E_Module_Already_LaunchedException e)
+            catch (Noah_E_Module_Already_LaunchedException)
             {
                 int typeID;
                 string header, message;
